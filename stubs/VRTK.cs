@@ -3,33 +3,32 @@
 // can't be had, so HeadsetFade only keeps what it was last asked for.
 using UnityEngine;
 
-namespace VRTK
+namespace VRTK;
+
+public static class VRTK_DeviceFinder
 {
-    public static class VRTK_DeviceFinder
+    public static Transform headset;
+    public static Transform playArea;
+
+    public static Transform HeadsetTransform()
     {
-        public static Transform headset;
-        public static Transform playArea;
-
-        public static Transform HeadsetTransform()
-        {
-            return headset;
-        }
-
-        public static Transform PlayAreaTransform()
-        {
-            return playArea;
-        }
+        return headset;
     }
 
-    public static class VRTK_SDK_Bridge
+    public static Transform PlayAreaTransform()
     {
-        public static Color fadeColor = Color.clear;
-        public static float fadeDuration;
+        return playArea;
+    }
+}
 
-        public static void HeadsetFade(Color color, float duration, bool fadeOverlay)
-        {
-            fadeColor = color;
-            fadeDuration = duration;
-        }
+public static class VRTK_SDK_Bridge
+{
+    public static Color fadeColor = Color.clear;
+    public static float fadeDuration;
+
+    public static void HeadsetFade(Color color, float duration, bool fadeOverlay)
+    {
+        fadeColor = color;
+        fadeDuration = duration;
     }
 }
