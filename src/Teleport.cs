@@ -40,6 +40,8 @@ public class Teleport : MonoBehaviour
                 // Lands teleportOffset beyond the last good position, away from the object: an
                 // offset of 0.5 leaves the head 0.5 units outside.
                 playArea.position += collisionVector + vectorToOffsetFromLastGoodPosition;
+                // The head now stands outside, so the jump must not repeat before the exit event.
+                isColliding = false;
 
                 collider.GetComponent<Renderer>().material.color = Color.green;
             }

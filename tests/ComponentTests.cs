@@ -106,6 +106,8 @@ public class ComponentTests
         host.Frame(1);
         Assert.Equal(-1, host.playArea.position.z, 4);
         Assert.True(host.wallIsGreen);
+        host.Frame(1);
+        Assert.Equal(-1, host.playArea.position.z, 4);
         host.Trigger("OnTriggerExit");
         Assert.Equal(Color.clear, VRTK_SDK_Bridge.fadeColor);
     }
