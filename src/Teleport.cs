@@ -12,7 +12,7 @@ public class Teleport : MonoBehaviour
     private Transform playArea;
 
     private float teleportDelayTimer = 0.0f;
-    private Collider collider;
+    private Collider enteredCollider;
 
     private void Update()
     {
@@ -43,7 +43,7 @@ public class Teleport : MonoBehaviour
                 // The head now stands outside, so the jump must not repeat before the exit event.
                 isColliding = false;
 
-                collider.GetComponent<Renderer>().material.color = Color.green;
+                enteredCollider.GetComponent<Renderer>().material.color = Color.green;
             }
         }
     }
@@ -60,7 +60,7 @@ public class Teleport : MonoBehaviour
         isColliding = true;
         teleportDelayTimer = teleportDelay;
         // Kept so Update can colour the object most recently entered.
-        collider = other;
+        enteredCollider = other;
     }
 
     private void OnTriggerExit(Collider other)
